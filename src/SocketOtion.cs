@@ -1,0 +1,79 @@
+using System;
+using System.Text;
+using System.Net.Sockets;
+using Newtonsoft.Json.Linq;
+using System.Threading;
+
+namespace RennoNo
+{
+    public class SocketOtion
+    {
+        //与远程主机建立连接的Socket对象
+        private Socket mSocket = null;
+        //连接超时设置
+        private ManualResetEvent m_ConnectTimeoutEvent = new ManualResetEvent(false);
+        //建立连接状态：0 未开始连接，1 正在连接，-1 连接失败。
+        private int m_iConnState = 0;
+        public int ConnState { get { return m_iConnState; } set { m_iConnState = value; } }
+        private int m_iSendState = 0;
+        public int SendState { get { return m_iSendState; } set { m_iSendState = value; } }
+        public void SendData(String jsonstr)
+        {
+            try
+            {
+
+                Byte[] data = new Byte[1024];
+                data = Encoding.Default.GetBytes(jsonstr);
+                mSocket.BeginSend(data, 0, data.Length, 0, null, null);
+                this.SendState = 1;
+            }
+            catch
+            {
+                this.SendState = -2;
+            }
+        }
+        private void ConnectCallBack(IAsyncResult ar)
+        {
+            try
+            {
+                Socket connSocket = (Socket)ar.AsyncState;
+                connSocket.EndConnect(ar);
+                m_ConnectTimeoutEvent.Set();
+            }
+            catch
+            {
+                m_ConnectTimeoutEvent.Set();
+            }
+        }
+        public JObject ReceiveData()
+        {
+            try
+            {
+                StateObject state = new StateObject();
+                state.workSocket = mSocket;
+                byte[] buffer = new byte[1024];
+
+                mSocket.Receive(buffer);
+                string strre = System.Text.Encoding.Default.GetString(buffer);
+                return JObject.Parse(strre);
+            }
+            catch
+            {
+                return null;
+            }
+        }
+    }
+    public class StateObject
+    {
+        public const int BUFFER_SIZE = 1024;//接收数据缓存大小
+
+        //client socket.工作线程Socket
+        public Socket workSocket = null;
+
+        // 接收数据缓存
+        public byte[] buffer = null;
+
+        // Received data string. (接收到的数据字串)
+        public StringBuilder sb = null;
+    }
+}

@@ -1,0 +1,170 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using System.Text;
+using System.Diagnostics;
+using System.Drawing;
+using System.Linq;
+using RennoNo.Forms;
+using RennoNo.Method;
+using Newtonsoft.Json.Linq;
+using System.Runtime.CompilerServices;
+
+namespace RennoNo
+{
+    public class SoftLoad
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void LoadServerInfo(string Ide, int ContactTimeout, string ProductVersion, string Promotion, string AppPath, string AppName)
+        {
+            string pathLocal;
+            string path;
+            Guid sid;
+            string iniPath;
+            IniHelper ini;
+            string data;
+            string readDate;
+            StringBuilder content;
+            string data1;
+            SocketOtion SoftSocket;
+            string jsonSendMessage;
+            string productVersion;
+            string osInfo;
+            string systemInfo;
+            SocketOtion LicenseCUser;
+            string jsonSendMessage3;
+            bool socketState;
+            SocketOtion SysSocket;
+            string sendString2;
+
+            AppStatic.Ide = Ide;
+            AppStatic.AppPath = AppPath;
+            AppStatic.AppName = AppName;
+            pathLocal = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
+            path = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+            iniPath = pathLocal + @"\" + Ide + @"\" + Ide + ".ini";
+            data1 = path + @"\" + Ide + @"\" + Ide + ".ini";
+            sid = Guid.NewGuid();
+
+            if (File.Exists(iniPath) && File.Exists(data1))
+            {
+                ini = new IniHelper(iniPath, "");
+                data = Privacy.DESDecrypt(ini.GetValue(Ide, "SoftID"), SConfig.SoftIdKey);
+                readDate = Privacy.DESDecrypt(File.ReadAllText(data1), SConfig.SoftIdKey);
+                if (data == readDate && !string.IsNullOrEmpty(readDate))
+                {
+                    AppStatic.SoftId = data;
+                    AppStatic.RegCode = ini.GetValue(Ide, "FRcode");
+                }
+            }
+            else if (File.Exists(iniPath))
+            {
+                Directory.CreateDirectory(path + @"\" + Ide);
+                File.WriteAllText(data1, Privacy.DESEncrypt(sid.ToString(), SConfig.SoftIdKey));
+                ini = new IniHelper(iniPath, "");
+                AppStatic.SoftId = Privacy.DESDecrypt(ini.GetValue(Ide, "SoftID"), SConfig.SoftIdKey);
+            }
+            else if (!File.Exists(data1))
+            {
+                content = new StringBuilder();
+                content.Append("SoftID=" + Ide + "\r\n");
+                content.Append("SidData=" + Privacy.DESEncrypt(sid.ToString(), SConfig.SoftIdKey));
+                Directory.CreateDirectory(pathLocal + @"\" + Ide);
+                Directory.CreateDirectory(path + @"\" + Ide);
+                File.WriteAllText(data1, Privacy.DESEncrypt(sid.ToString(), SConfig.SoftIdKey));
+                File.WriteAllText(iniPath, content.ToString());
+                AppStatic.SoftId = sid.ToString();
+            }
+
+            AppStatic.ServerIp = Function.GetServerIp(SConfig.ServerHostDomain);
+            SoftSocket = new SocketOtion(AppStatic.ServerIp, AppStatic.ServerPort, ContactTimeout * 1000);
+            if (SoftSocket.ConnState != 1)
+            {
+                AppStatic.ServerIp = Function.GetServerIp(SConfig.ServerHostDomain1);
+                SoftSocket = new SocketOtion(AppStatic.ServerIp, AppStatic.ServerPort, ContactTimeout * 1000);
+            }
+
+            productVersion = ProductVersion;
+            systemInfo = ClientPcInfo.GetCPUName();
+            systemInfo = systemInfo + "\r\n内存大小:" + ClientPcInfo.GetPhysicalMemory() + "M";
+            systemInfo = systemInfo + "\r\n主板型号:" + ClientPcInfo.GetBoardType();
+            osInfo = ClientPcInfo.GetSystemInfo();
+            jsonSendMessage3 = SoftInfo.GenSendJsonStr(AppStatic.SoftId, Ide, Promotion, productVersion, osInfo, systemInfo);
+            SoftSocket.SendData(jsonSendMessage3);
+            if (SoftSocket.SendState == 1)
+            {
+                SoftInfo.JsonObj = SoftSocket.ReceiveData();
+            }
+
+            LicenseCUser = new SocketOtion(AppStatic.ServerIp, AppStatic.ServerPort, ContactTimeout * 1000);
+            jsonSendMessage = LicenseCooperaUser.GenSendJsonStr(AppStatic.SoftId, AppStatic.RegCode, Ide);
+            LicenseCUser.SendData(jsonSendMessage);
+            if (LicenseCUser.SendState == 1)
+            {
+                LicenseCooperaUser.JsonObj = LicenseCUser.ReceiveData();
+            }
+
+            SysSocket = new SocketOtion(AppStatic.ServerIp, AppStatic.ServerPort, ContactTimeout * 1000);
+            sendString2 = SysInfo.GenSendJsonStr("SysVersion");
+            SysSocket.SendData(sendString2);
+            if (SysSocket.SendState == 1)
+            {
+                SysInfo.JsonObj = SysSocket.ReceiveData();
+            }
+
+            socketState = SoftSocket.SendState == 1
+                && SoftInfo.JsonObj != null
+                && SoftInfo.JsonObj.ToString() != @"{}"
+                && LicenseCUser.SendState == 1
+                && SysSocket.SendState == 1
+                && SysInfo.JsonObj != null
+                && !string.IsNullOrEmpty(AppStatic.SoftId);
+            if (socketState) return;
+
+            Messagem.Error("你的手滑了,数据一下子丢失了!");
+            Environment.Exit(0);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void AppUpdate(Icon appIco, string ProductVersion, string ConfigIniPath, string Section)
+        {
+            string str, FromTime, savedVersion;
+            int status;
+
+            IniHelper ini = new IniHelper(ConfigIniPath, "");
+            FromTime = ProductVersion;
+            savedVersion = ini.GetValue(Section, "Version");
+            status = Function.CheckVersion(SoftInfo.JsonObj["Version"].ToString(), FromTime);
+            if (status == 1)
+            {
+                ForceUpdateTip forceUpdateTip = new ForceUpdateTip(appIco, "更新程序" + AppStatic.AppName + "发现新版本程序.");
+                forceUpdateTip.ShowDialog();
+                Process.Start(SConfig.MainDomain + @"/" + AppStatic.Ide + @"/Soft/Update.exe");
+                Environment.Exit(0);
+            }
+            else if (status == 2 || status == 3)
+            {
+                if (savedVersion == SoftInfo.JsonObj["Version"].ToString()) return;
+                str = "软件需要更新," + "\r\n更新内容" + SoftInfo.JsonObj["Version"].ToString() + "\r\n建议您更新！";
+                OptionalUpdateTip optionalUpdateTip = new OptionalUpdateTip(appIco, str, status == 2 ? 1 : 2);
+                optionalUpdateTip.ShowDialog();
+                if (optionalUpdateTip.IsNoPrompt)
+                {
+                    ini.SetValue(Section, "Version", SoftInfo.JsonObj["Version"].ToString());
+                }
+                if (optionalUpdateTip.IsUpdate)
+                {
+                    var psi = new ProcessStartInfo();
+                    psi.FileName = AppStatic.AppPath + @"\update.exe";
+                    psi.Arguments = SoftInfo.JsonObj["UpGrade"].ToString() + @"\";
+                    psi.Arguments = psi.Arguments + AppStatic.AppPath.Replace(@"\", "") + " ";
+                    psi.Arguments = psi.Arguments + AppStatic.AppPath.Replace(@"\", "") + " ";
+                    psi.Arguments = psi.Arguments + Process.GetCurrentProcess().MainModule.FileName.Replace(@"\", "") + @"\";
+                    psi.WorkingDirectory = AppStatic.AppPath.Replace(@"\", "") + @"\";
+                    Process.Start(psi);
+                    Environment.Exit(0);
+                }
+            }
+        }
+    }
+}
