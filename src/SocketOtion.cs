@@ -17,6 +17,20 @@ namespace RennoNo
         public int ConnState { get { return m_iConnState; } set { m_iConnState = value; } }
         private int m_iSendState = 0;
         public int SendState { get { return m_iSendState; } set { m_iSendState = value; } }
+        public SocketOtion(string ip, int port, int timeoutMilliseconds)
+        {
+            try
+            {
+                mSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+                mSocket.BeginConnect(System.Net.IPAddress.Parse(ip), port, new AsyncCallback(ConnectCallBack), mSocket);
+                m_ConnectTimeoutEvent.WaitOne(timeoutMilliseconds);
+                this.ConnState = mSocket.Connected ? 1 : -1;
+            }
+            catch
+            {
+                this.ConnState = -1;
+            }
+        }
         public void SendData(String jsonstr)
         {
             try

@@ -13,11 +13,11 @@ namespace RennoNo
         public static int LicenseExecute103(EntrustExecute Entrust)
         {
             int ErrorNum = 0;
-            if (LicenseCooperaUser.JsonObj != null && !string.IsNullOrEmpty(LicenseCooperaUser.JsonObj[RennoNo.Crypto.MzCode.LoDit("MCwRfwCNp2pWux8pUCetL8tByTgLtIHWAp73")].ToString()))
+            if (LicenseCooperaUser.JsonObj != null && !string.IsNullOrEmpty(LicenseCooperaUser.JsonObj["Name"].ToString()))
             {
-                DateTime SoftInfoDateTimeMe = DateTime.Parse(SysInfo.JsonObj[RennoNo.Crypto.MzCode.LoDit("NC8UfwCNp2pWux8pUFqMJCCqRXvECYmIAqC/")].ToString());
-                DateTime DateTimeMe = DateTime.Parse(LicenseCooperaUser.JsonObj[RennoNo.Crypto.MzCode.LoDit("MCwRfwCNp2pWux8pUCetL8tByTgLtIHWAp73wWOfLg==")].ToString());
-                int LicenseNum = int.Parse(LicenseCooperaUser.JsonObj[RennoNo.Crypto.MzCode.LoDit("MCwRfwCNp2pWux8pUCetL8tByTgLtIHWAp73")].ToString());
+                DateTime SoftInfoDateTimeMe = DateTime.Parse(SysInfo.JsonObj["Date"].ToString());
+                DateTime DateTimeMe = DateTime.Parse(LicenseCooperaUser.JsonObj["EndDate"].ToString());
+                int LicenseNum = int.Parse(LicenseCooperaUser.JsonObj["Name"].ToString());
                 if (SoftInfoDateTimeMe.Date < DateTimeMe.Date)
                 {
                     if (LicenseNum >= 103)
@@ -51,11 +51,11 @@ namespace RennoNo
         public static int LicenseExecute103(EntrustExecute OkEntrust, EntrustExecute NoEntrust)
         {
             int ErrorNum = 0;
-            if (LicenseCooperaUser.JsonObj != null && !string.IsNullOrEmpty(LicenseCooperaUser.JsonObj[RennoNo.Crypto.MzCode.LoDit("MCwRfwCNp2pWux8pUCetL8tByTgLtIHWAp73")].ToString()))
+            if (LicenseCooperaUser.JsonObj != null && !string.IsNullOrEmpty(LicenseCooperaUser.JsonObj["Name"].ToString()))
             {
-                DateTime SoftInfoDateTimeMe = DateTime.Parse(SysInfo.JsonObj[RennoNo.Crypto.MzCode.LoDit("NC8UfwCNp2pWux8pUFqMJCCqRXvECYmIAqC/")].ToString());
-                DateTime DateTimeMe = DateTime.Parse(LicenseCooperaUser.JsonObj[RennoNo.Crypto.MzCode.LoDit("MCwRfwCNp2pWux8pUCetL8tByTgLtIHWAp73wWOfLg==")].ToString());
-                int LicenseNum = int.Parse(LicenseCooperaUser.JsonObj[RennoNo.Crypto.MzCode.LoDit("MCwRfwCNp2pWux8pUCetL8tByTgLtIHWAp73")].ToString());
+                DateTime SoftInfoDateTimeMe = DateTime.Parse(SysInfo.JsonObj["Date"].ToString());
+                DateTime DateTimeMe = DateTime.Parse(LicenseCooperaUser.JsonObj["EndDate"].ToString());
+                int LicenseNum = int.Parse(LicenseCooperaUser.JsonObj["Name"].ToString());
                 if (SoftInfoDateTimeMe.Date < DateTimeMe.Date)
                 {
                     if (LicenseNum >= 103)
@@ -98,11 +98,11 @@ namespace RennoNo
             int intError = 0;
             if (LicenseCooperaUser.JsonObj != null)
             {
-                if (!string.IsNullOrEmpty(LicenseCooperaUser.JsonObj[RennoNo.Crypto.MzCode.LoDit("MCwRfwCNp2pWux8pUCetL8tByTgLtIHWAp73")].ToString()))
+                if (!string.IsNullOrEmpty(LicenseCooperaUser.JsonObj["Name"].ToString()))
                 {
-                    DateTime SoftINfoDateTimeMe = DateTime.Parse(SysInfo.JsonObj[RennoNo.Crypto.MzCode.LoDit("NC8UfwCNp2pWux8pUFqMJCCqRXvECYmIAqC/")].ToString());
-                    DateTime DateTimeMe = DateTime.Parse(LicenseCooperaUser.JsonObj[RennoNo.Crypto.MzCode.LoDit("MCwRfwCNp2pWux8pUCetL8tByTgLtIHWAp73wWOfLg==")].ToString());
-                    int LicenseNum = int.Parse(LicenseCooperaUser.JsonObj[RennoNo.Crypto.MzCode.LoDit("MCwRfwCNp2pWux8pUCetL8tByTgLtIHWAp73")].ToString());
+                    DateTime SoftINfoDateTimeMe = DateTime.Parse(SysInfo.JsonObj["Date"].ToString());
+                    DateTime DateTimeMe = DateTime.Parse(LicenseCooperaUser.JsonObj["EndDate"].ToString());
+                    int LicenseNum = int.Parse(LicenseCooperaUser.JsonObj["Name"].ToString());
                     if (SoftINfoDateTimeMe.Date < DateTimeMe.Date)
                     {
                         if (LicenseNum >= 104)
