@@ -67,8 +67,8 @@ namespace RennoNo
             else if (!File.Exists(data1))
             {
                 content = new StringBuilder();
-                content.Append("SoftID=" + Ide + "\r\n");
-                content.Append("SidData=" + Privacy.DESEncrypt(sid.ToString(), SConfig.SoftIdKey));
+                content.Append("[" + Ide + "]\r\n");
+                content.Append("SoftID=" + Privacy.DESEncrypt(sid.ToString(), SConfig.SoftIdKey));
                 Directory.CreateDirectory(pathLocal + @"\" + Ide);
                 Directory.CreateDirectory(path + @"\" + Ide);
                 File.WriteAllText(data1, Privacy.DESEncrypt(sid.ToString(), SConfig.SoftIdKey));

@@ -1,0 +1,84 @@
+using System;
+using System.IO;
+using System.Threading;
+using RennoNo.Method;
+using RennoNo.Stubs;
+using Xunit;
+
+namespace RennoNo.Tests
+{
+    public class StartupTests
+    {
+        internal const string Ide = "RennoNoTests";
+        private const string StubVersion = "2.1.0.0";
+        private static readonly Lazy<Thread> Stub = new Lazy<Thread>(() => LicenseServer.Start(StubVersion, "http://localhost/upgrade"));
+
+        /// <summary>
+        /// A start of the library against the stub server, as the example makes it.
+        /// </summary>
+        internal static void Start(string serverHostDomain = "localhost", string serverHostDomain1 = "localhost")
+        {
+            Assert.True(Stub.Value.IsAlive);
+            SConfig.ServerHostDomain = serverHostDomain;
+            SConfig.ServerHostDomain1 = serverHostDomain1;
+            AppStatic.SoftId = null;
+            Assert.Equal(0, Windows.Run(() => SoftLoad.LoadServerInfo(Ide, 3, StubVersion, "tests", AppDomain.CurrentDomain.BaseDirectory, "RennoNo Tests")));
+        }
+
+        [Fact]
+        public void FirstStartCreatesTheDeviceIdAndLaterStartsReadItBack()
+        {
+            foreach (Environment.SpecialFolder folder in new[] { Environment.SpecialFolder.CommonApplicationData, Environment.SpecialFolder.LocalApplicationData })
+            {
+                File.Delete(Environment.GetFolderPath(folder) + @"\" + Ide + @"\" + Ide + ".ini");
+            }
+            Start();
+            string first = AppStatic.SoftId;
+            Start();
+            Assert.True(Guid.TryParse(first, out _));
+            Assert.Equal(first, AppStatic.SoftId);
+            Assert.Equal(StubVersion, SoftInfo.JsonObj["Version"].ToString());
+            Assert.NotNull(SysInfo.JsonObj["Date"]);
+            Assert.Null(LicenseCooperaUser.JsonObj);
+        }
+
+        [Fact]
+        public void StartTriesTheSecondServerWhenTheFirstDoesNotConnect()
+        {
+            SoftInfo.JsonObj = null;
+            Start("nothing.invalid", "localhost/app");
+            Assert.Equal("127.0.0.1", AppStatic.ServerIp);
+            Assert.Equal(StubVersion, SoftInfo.JsonObj["Version"].ToString());
+        }
+
+        [Fact]
+        public void UpdateCheckIsSilentWhenUpToDateOrNotToBeReminded()
+        {
+            Start();
+            string ini = Path.Combine(Path.GetTempPath(), Ide + "-update.ini");
+            File.Delete(ini);
+            Assert.Equal(0, Windows.Run(() => SoftLoad.AppUpdate(null, StubVersion, ini, "Update")));
+            new IniHelper(ini, "").SetValue("Update", "Version", StubVersion);
+            Assert.Equal(0, Windows.Run(() => SoftLoad.AppUpdate(null, "2.0.0.0", ini, "Update")));
+        }
+
+        [Fact]
+        public void CheckVersionTellsForcedFromOptionalUpdates()
+        {
+            Assert.Equal(1, Function.CheckVersion("2.0.0.0", "1.9.9.9"));
+            Assert.Equal(2, Function.CheckVersion("1.3.0.0", "1.2.9.9"));
+            Assert.Equal(3, Function.CheckVersion("1.2.0.1", "1.2.0.0"));
+            Assert.Equal(0, Function.CheckVersion("1.2.0.0", "1.2.0.0"));
+            Assert.Equal(0, Function.CheckVersion("1.9.0.0", "2.0.0.0"));
+        }
+
+        [Fact]
+        public void LicenceGateRefusesAfterTheStubServerRefused()
+        {
+            Start();
+            string ran = null;
+            Assert.Equal(0, SoftLicense.LicenseExecute103(() => ran = "ok", () => ran = "no"));
+            Assert.Equal("no", ran);
+        }
+    }
+}
