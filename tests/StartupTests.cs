@@ -25,13 +25,21 @@ namespace RennoNo.Tests
             Assert.Equal(0, Windows.Run(() => SoftLoad.LoadServerInfo(Ide, 3, StubVersion, "tests", AppDomain.CurrentDomain.BaseDirectory, "RennoNo Tests")));
         }
 
-        [Fact]
-        public void FirstStartCreatesTheDeviceIdAndLaterStartsReadItBack()
+        /// <summary>
+        /// Makes the next start the device's first: removes the files that LoadServerInfo keeps the device id in.
+        /// </summary>
+        internal static void DeleteDeviceFiles()
         {
             foreach (Environment.SpecialFolder folder in new[] { Environment.SpecialFolder.CommonApplicationData, Environment.SpecialFolder.LocalApplicationData })
             {
                 File.Delete(Environment.GetFolderPath(folder) + @"\" + Ide + @"\" + Ide + ".ini");
             }
+        }
+
+        [Fact]
+        public void FirstStartCreatesTheDeviceIdAndLaterStartsReadItBack()
+        {
+            DeleteDeviceFiles();
             Start();
             string first = AppStatic.SoftId;
             Start();

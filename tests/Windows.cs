@@ -12,11 +12,12 @@ namespace RennoNo.Tests
     {
         /// <summary>
         /// Runs action; each window that opens meanwhile is handed in turn to the next of answers,
-        /// and closed when there is none left. Returns how many windows opened.
+        /// and closed when there is none left or its answer failed. Returns how many windows opened.
         /// </summary>
         internal static int Run(Action action, params Action<Form>[] answers)
         {
             List<Form> seen = new List<Form>();
+            Exception failure = null;
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += (sender, e) =>
             {
@@ -24,7 +25,18 @@ namespace RennoNo.Tests
                 {
                     seen.Add(form);
                     Action<Form> answer = seen.Count <= answers.Length ? answers[seen.Count - 1] : f => f.Close();
-                    form.BeginInvoke(new Action(() => answer(form)));
+                    form.BeginInvoke(new Action(() =>
+                    {
+                        try
+                        {
+                            answer(form);
+                        }
+                        catch (Exception exception)
+                        {
+                            failure = exception;
+                            form.Close();
+                        }
+                    }));
                 }
             };
             timer.Start();
@@ -36,6 +48,7 @@ namespace RennoNo.Tests
             {
                 timer.Dispose();
             }
+            if (failure != null) throw failure;
             return seen.Count;
         }
     }

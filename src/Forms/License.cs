@@ -14,6 +14,10 @@ namespace RennoNo.Forms
         public License()
         {
             this.InitializeComponent();
+            this.iniFilePath = License.commonDataPath + @"\" + AppStatic.Ide + @"\" + AppStatic.Ide + ".ini";
+            this.timeoutSeconds = 3;
+            this.urlArgument = AppStatic.SoftId;
+            this.machineCodeTextBox.Text = AppStatic.SoftId;
             this.WindowState = FormWindowState.Normal;
             this.StartPosition = FormStartPosition.CenterScreen;
             this.TopMost = true;

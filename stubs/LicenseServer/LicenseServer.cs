@@ -57,7 +57,7 @@ namespace RennoNo.Stubs
                 JObject request = JObject.Parse(message);
                 if (request["regcode"] != null)
                 {
-                    Console.WriteLine("licence request from " + request["soft"] + ": refused");
+                    Console.WriteLine("licence request from " + request["soft"] + " with code \"" + request["regcode"] + "\": refused");
                     return;
                 }
                 Console.WriteLine("report: soft " + request["soft"] + ", ide " + request["ide"] + ", version " + request["version"]
