@@ -23,8 +23,8 @@ namespace RennoNo.Example
             SoftLoad.LoadServerInfo(Ide, 3, Application.ProductVersion, "example", Application.StartupPath, "RennoNo Example");
             SoftLoad.AppUpdate(SystemIcons.Application, Application.ProductVersion, Path.Combine(Application.StartupPath, "Example.ini"), "Update");
 
-            Form main = new Form { Text = "RennoNo Example " + AppStatic.SoftId, ClientSize = new Size(580, 250) };
-            ListBox records = new ListBox { Location = new Point(10, 10), Size = new Size(560, 160) };
+            Form main = new Form { Text = "RennoNo Example " + AppStatic.SoftId, ClientSize = new Size(720, 250) };
+            ListBox records = new ListBox { Location = new Point(10, 10), Size = new Size(700, 160) };
             PageControl pager = new PageControl { Location = new Point(10, 180), PageCount = 5, RecordCount = 50, PageIndex = 1 };
             pager.PageIndexChange += sender => ShowPage(records, pager.PageIndex);
             Button register = new Button { Text = "注册", Location = new Point(10, 215) };

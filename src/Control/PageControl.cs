@@ -42,6 +42,11 @@ namespace RennoNo.Control
 
         #endregion
 
+        public PageControl()
+        {
+            InitializeComponent();
+        }
+
         #region Properties
 
         [Browsable(false)]
@@ -222,7 +227,7 @@ namespace RennoNo.Control
             buttonNext.Name = "buttonNext";
             buttonNext.Size = new Size(66, 23);
             buttonNext.TabIndex = 16;
-            buttonNext.Text = "\x4e0a\x9875";
+            buttonNext.Text = "\x4e0b\x9875";
             buttonNext.UseVisualStyleBackColor = true;
             buttonNext.Click += buttonNext_Click;
             buttonPrevious.Cursor = Cursors.Hand;
@@ -231,7 +236,7 @@ namespace RennoNo.Control
             buttonPrevious.Name = "buttonPrevious";
             buttonPrevious.Size = new Size(66, 23);
             buttonPrevious.TabIndex = 15;
-            buttonPrevious.Text = "\x9996\x9875";
+            buttonPrevious.Text = "\x4e0a\x9875";
             buttonPrevious.UseVisualStyleBackColor = true;
             buttonPrevious.Click += buttonPrevious_Click;
             buttonFirst.Cursor = Cursors.Hand;
@@ -240,7 +245,7 @@ namespace RennoNo.Control
             buttonFirst.Name = "buttonFirst";
             buttonFirst.Size = new Size(66, 23);
             buttonFirst.TabIndex = 14;
-            buttonFirst.Text = "\x4e0b\x9875";
+            buttonFirst.Text = "\x9996\x9875";
             buttonFirst.UseVisualStyleBackColor = true;
             buttonFirst.Click += buttonFirst_Click;
             labelInfo = new Label();
