@@ -66,10 +66,22 @@ namespace RennoNo
                 StateObject state = new StateObject();
                 state.workSocket = mSocket;
                 byte[] buffer = new byte[1024];
-
-                mSocket.Receive(buffer);
-                string strre = System.Text.Encoding.Default.GetString(buffer);
-                return JObject.Parse(strre);
+                System.IO.MemoryStream received = new System.IO.MemoryStream();
+                while (true)
+                {
+                    //应答可能分几次到达，读到能解析为完整JSON或对方关闭连接为止
+                    int count = mSocket.Receive(buffer);
+                    received.Write(buffer, 0, count);
+                    string strre = System.Text.Encoding.Default.GetString(received.ToArray());
+                    try
+                    {
+                        return JObject.Parse(strre);
+                    }
+                    catch (Newtonsoft.Json.JsonReaderException)
+                    {
+                        if (count == 0) return null;
+                    }
+                }
             }
             catch
             {

@@ -1,6 +1,10 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using System.Threading;
+using Newtonsoft.Json.Linq;
 using RennoNo.Method;
 using RennoNo.Stubs;
 using Xunit;
@@ -48,6 +52,30 @@ namespace RennoNo.Tests
             Assert.Equal(StubVersion, SoftInfo.JsonObj["Version"].ToString());
             Assert.NotNull(SysInfo.JsonObj["Date"]);
             Assert.Null(LicenseCooperaUser.JsonObj);
+
+        }
+
+        [Fact]
+        public void ReplyIsReadWholeWhenItIsLongAndComesInPieces()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            string reply = new JObject(new JProperty("Version", StubVersion), new JProperty("UpGrade", "http://localhost/" + new string('u', 2000))).ToString();
+            Thread server = new Thread(() =>
+            {
+                using (Socket client = listener.AcceptSocket())
+                {
+                    byte[] bytes = Encoding.Default.GetBytes(reply);
+                    client.Send(bytes, 0, 10, SocketFlags.None);
+                    Thread.Sleep(200);
+                    client.Send(bytes, 10, bytes.Length - 10, SocketFlags.None);
+                }
+            });
+            server.Start();
+            SocketOtion socket = new SocketOtion("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, 3000);
+            Assert.Equal(reply, socket.ReceiveData()?.ToString());
+            server.Join();
+            listener.Stop();
         }
 
         [Fact]
