@@ -60,8 +60,8 @@ namespace RennoNo
             else if (File.Exists(iniPath))
             {
                 Directory.CreateDirectory(path + @"\" + Ide);
-                File.WriteAllText(data1, Privacy.DESEncrypt(sid.ToString(), SConfig.SoftIdKey));
                 ini = new IniHelper(iniPath, "");
+                File.WriteAllText(data1, ini.GetValue(Ide, "SoftID"));
                 AppStatic.SoftId = Privacy.DESDecrypt(ini.GetValue(Ide, "SoftID"), SConfig.SoftIdKey);
             }
             else if (!File.Exists(data1))
@@ -157,10 +157,10 @@ namespace RennoNo
                     var psi = new ProcessStartInfo();
                     psi.FileName = AppStatic.AppPath + @"\update.exe";
                     psi.Arguments = SoftInfo.JsonObj["UpGrade"].ToString() + @"\";
-                    psi.Arguments = psi.Arguments + AppStatic.AppPath.Replace(@"\", "") + " ";
-                    psi.Arguments = psi.Arguments + AppStatic.AppPath.Replace(@"\", "") + " ";
-                    psi.Arguments = psi.Arguments + Process.GetCurrentProcess().MainModule.FileName.Replace(@"\", "") + @"\";
-                    psi.WorkingDirectory = AppStatic.AppPath.Replace(@"\", "") + @"\";
+                    psi.Arguments = psi.Arguments + AppStatic.AppPath + " ";
+                    psi.Arguments = psi.Arguments + AppStatic.AppPath + " ";
+                    psi.Arguments = psi.Arguments + Process.GetCurrentProcess().MainModule.FileName + @"\";
+                    psi.WorkingDirectory = AppStatic.AppPath + @"\";
                     Process.Start(psi);
                     Environment.Exit(0);
                 }

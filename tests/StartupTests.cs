@@ -53,6 +53,13 @@ namespace RennoNo.Tests
             Assert.NotNull(SysInfo.JsonObj["Date"]);
             Assert.Null(LicenseCooperaUser.JsonObj);
 
+            // the file under LocalApplicationData is lost (as for another user of the machine): it gets the same id back
+            string local = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\" + Ide + @"\" + Ide + ".ini";
+            File.Delete(local);
+            Start();
+            Assert.Equal(first, Privacy.DESDecrypt(File.ReadAllText(local), SConfig.SoftIdKey));
+            Start();
+            Assert.Equal(first, AppStatic.SoftId);
         }
 
         [Fact]
