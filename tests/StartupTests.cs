@@ -36,8 +36,16 @@ namespace RennoNo.Tests
         {
             foreach (Environment.SpecialFolder folder in new[] { Environment.SpecialFolder.CommonApplicationData, Environment.SpecialFolder.LocalApplicationData })
             {
-                File.Delete(Environment.GetFolderPath(folder) + @"\" + Ide + @"\" + Ide + ".ini");
+                File.Delete(DeviceFile(folder));
             }
+        }
+
+        /// <summary>
+        /// The file in folder that LoadServerInfo keeps the device id in.
+        /// </summary>
+        internal static string DeviceFile(Environment.SpecialFolder folder)
+        {
+            return Environment.GetFolderPath(folder) + @"\" + Ide + @"\" + Ide + ".ini";
         }
 
         [Fact]
@@ -54,7 +62,7 @@ namespace RennoNo.Tests
             Assert.Null(LicenseCooperaUser.JsonObj);
 
             // the file under LocalApplicationData is lost (as for another user of the machine): it gets the same id back
-            string local = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\" + Ide + @"\" + Ide + ".ini";
+            string local = DeviceFile(Environment.SpecialFolder.LocalApplicationData);
             File.Delete(local);
             Start();
             Assert.Equal(first, Privacy.DESDecrypt(File.ReadAllText(local), SConfig.SoftIdKey));
