@@ -40,14 +40,14 @@ namespace RennoNo.Forms
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void buyButton_Click(object sender, EventArgs e)
         {
-            bool flag = buyButton.Text == uEXhFVE1bW3vv400uW.tFNy326SqPTsx4Z8Ti.ptp9D3LRjB(980);
+            bool flag = buyButton.Text == LicenseStrings.Get(980);
             if (flag)
             {
-                Process.Start(uEXhFVE1bW3vv400uW.tFNy326SqPTsx4Z8Ti.ptp9D3LRjB(994) + this.urlArgument);
+                Process.Start(LicenseStrings.Get(994) + this.urlArgument);
             }
             else
             {
-                Process.Start(uEXhFVE1bW3vv400uW.tFNy326SqPTsx4Z8Ti.ptp9D3LRjB(1094) + this.urlArgument);
+                Process.Start(LicenseStrings.Get(1094) + this.urlArgument);
             }
         }
 
@@ -64,18 +64,18 @@ namespace RennoNo.Forms
 
             if (LicenseCooperaUser.JsonObj == null)
             {
-                Messagem.Error(uEXhFVE1bW3vv400uW.tFNy326SqPTsx4Z8Ti.ptp9D3LRjB(1222));
+                Messagem.Error(LicenseStrings.Get(1222));
             }
             else
             {
-                DateTime dateTime = DateTime.Parse(LicenseCooperaUser.JsonObj[uEXhFVE1bW3vv400uW.tFNy326SqPTsx4Z8Ti.ptp9D3LRjB(38)].ToString());
-                string a2 = LicenseCooperaUser.JsonObj[uEXhFVE1bW3vv400uW.tFNy326SqPTsx4Z8Ti.ptp9D3LRjB(614)].ToString();
+                DateTime dateTime = DateTime.Parse(LicenseCooperaUser.JsonObj[LicenseStrings.Get(38)].ToString());
+                string a2 = LicenseCooperaUser.JsonObj[LicenseStrings.Get(614)].ToString();
                 AppStatic.RegCode = regCodeTextBox.Text;
-                Messagem.Asterisk(uEXhFVE1bW3vv400uW.tFNy326SqPTsx4Z8Ti.ptp9D3LRjB(1198) + dateTime.ToString(uEXhFVE1bW3vv400uW.tFNy326SqPTsx4Z8Ti.ptp9D3LRjB(874)));
+                Messagem.Asterisk(LicenseStrings.Get(1198) + dateTime.ToString(LicenseStrings.Get(874)));
             }
 
             IniHelper iniHelper = new IniHelper(this.iniFilePath, "");
-            iniHelper.SetValue(AppStatic.Ide, uEXhFVE1bW3vv400uW.tFNy326SqPTsx4Z8Ti.ptp9D3LRjB(1250), regCodeTextBox.Text);
+            iniHelper.SetValue(AppStatic.Ide, LicenseStrings.Get(1250), regCodeTextBox.Text);
             AppStatic.RegCode = regCodeTextBox.Text;
             Close();
         }
@@ -83,7 +83,7 @@ namespace RennoNo.Forms
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void linkLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            Process.Start(uEXhFVE1bW3vv400uW.tFNy326SqPTsx4Z8Ti.ptp9D3LRjB(1268) + this.urlArgument);
+            Process.Start(LicenseStrings.Get(1268) + this.urlArgument);
         }
 
 
@@ -124,84 +124,84 @@ namespace RennoNo.Forms
             this.licenseGroupBox.Controls.Add(this.machineCodeTextBox);
             this.licenseGroupBox.Controls.Add(this.infoLabel);
             this.licenseGroupBox.Location = new System.Drawing.Point(8, 2);
-            this.licenseGroupBox.Name = uEXhFVE1bW3vv400uW.tFNy326SqPTsx4Z8Ti.ptp9D3LRjB(318);
+            this.licenseGroupBox.Name = LicenseStrings.Get(318);
             this.licenseGroupBox.Size = new System.Drawing.Size(380, 301);
             this.licenseGroupBox.TabIndex = 5;
             this.licenseGroupBox.TabStop = false;
-            this.machineCodeTextBox.Font = new System.Drawing.Font(uEXhFVE1bW3vv400uW.tFNy326SqPTsx4Z8Ti.ptp9D3LRjB(1494), 9.75f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 134);
+            this.machineCodeTextBox.Font = new System.Drawing.Font(LicenseStrings.Get(1494), 9.75f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 134);
             this.machineCodeTextBox.ForeColor = System.Drawing.Color.Gray;
             this.machineCodeTextBox.Location = new System.Drawing.Point(60, 183);
-            this.machineCodeTextBox.Name = uEXhFVE1bW3vv400uW.tFNy326SqPTsx4Z8Ti.ptp9D3LRjB(1576);
+            this.machineCodeTextBox.Name = LicenseStrings.Get(1576);
             this.machineCodeTextBox.ReadOnly = true;
             this.machineCodeTextBox.Size = new System.Drawing.Size(288, 22);
             this.machineCodeTextBox.TabIndex = 1;
             this.linkLabel.AutoSize = true;
             this.linkLabel.Location = new System.Drawing.Point(72, 82);
-            this.linkLabel.Name = uEXhFVE1bW3vv400uW.tFNy326SqPTsx4Z8Ti.ptp9D3LRjB(1372);
+            this.linkLabel.Name = LicenseStrings.Get(1372);
             this.linkLabel.Size = new System.Drawing.Size(77, 12);
             this.linkLabel.TabIndex = 12;
             this.linkLabel.TabStop = true;
-            this.linkLabel.Text = uEXhFVE1bW3vv400uW.tFNy326SqPTsx4Z8Ti.ptp9D3LRjB(1396);
+            this.linkLabel.Text = LicenseStrings.Get(1396);
             this.linkLabel.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(linkLabel_LinkClicked);
             this.buyButton.Cursor = System.Windows.Forms.Cursors.Hand;
             this.buyButton.Location = new System.Drawing.Point(259, 255);
-            this.buyButton.Name = uEXhFVE1bW3vv400uW.tFNy326SqPTsx4Z8Ti.ptp9D3LRjB(238);
+            this.buyButton.Name = LicenseStrings.Get(238);
             this.buyButton.Size = new System.Drawing.Size(89, 32);
             this.buyButton.TabIndex = 13;
-            this.buyButton.Text = uEXhFVE1bW3vv400uW.tFNy326SqPTsx4Z8Ti.ptp9D3LRjB(980);
+            this.buyButton.Text = LicenseStrings.Get(980);
             this.buyButton.UseVisualStyleBackColor = true;
             this.buyButton.Click += new System.EventHandler(buyButton_Click);
             this.infoLabel.AutoSize = true;
             this.infoLabel.ForeColor = System.Drawing.Color.FromArgb(64, 64, 64);
             this.infoLabel.Location = new System.Drawing.Point(31, 82);
-            this.infoLabel.Name = uEXhFVE1bW3vv400uW.tFNy326SqPTsx4Z8Ti.ptp9D3LRjB(1596);
+            this.infoLabel.Name = LicenseStrings.Get(1596);
             this.infoLabel.Size = new System.Drawing.Size(269, 84);
             this.infoLabel.TabIndex = 11;
-            this.infoLabel.Text = uEXhFVE1bW3vv400uW.tFNy326SqPTsx4Z8Ti.ptp9D3LRjB(1612);
+            this.infoLabel.Text = LicenseStrings.Get(1612);
             this.codeCaptionLabel.AutoSize = true;
             this.codeCaptionLabel.Location = new System.Drawing.Point(13, 188);
-            this.codeCaptionLabel.Name = uEXhFVE1bW3vv400uW.tFNy326SqPTsx4Z8Ti.ptp9D3LRjB(90);
+            this.codeCaptionLabel.Name = LicenseStrings.Get(90);
             this.codeCaptionLabel.Size = new System.Drawing.Size(41, 48);
             this.codeCaptionLabel.TabIndex = 4;
-            this.codeCaptionLabel.Text = uEXhFVE1bW3vv400uW.tFNy326SqPTsx4Z8Ti.ptp9D3LRjB(1424);
+            this.codeCaptionLabel.Text = LicenseStrings.Get(1424);
             this.hintLabel.AutoSize = true;
-            this.hintLabel.Font = new System.Drawing.Font(uEXhFVE1bW3vv400uW.tFNy326SqPTsx4Z8Ti.ptp9D3LRjB(404), 10.5f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 134);
+            this.hintLabel.Font = new System.Drawing.Font(LicenseStrings.Get(404), 10.5f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 134);
             this.hintLabel.Location = new System.Drawing.Point(29, 52);
-            this.hintLabel.Name = uEXhFVE1bW3vv400uW.tFNy326SqPTsx4Z8Ti.ptp9D3LRjB(1454);
+            this.hintLabel.Name = LicenseStrings.Get(1454);
             this.hintLabel.Size = new System.Drawing.Size(149, 20);
             this.hintLabel.TabIndex = 10;
-            this.hintLabel.Text = uEXhFVE1bW3vv400uW.tFNy326SqPTsx4Z8Ti.ptp9D3LRjB(1470);
+            this.hintLabel.Text = LicenseStrings.Get(1470);
             this.regCodeTextBox.BackColor = System.Drawing.SystemColors.Window;
-            this.regCodeTextBox.Font = new System.Drawing.Font(uEXhFVE1bW3vv400uW.tFNy326SqPTsx4Z8Ti.ptp9D3LRjB(1494), 9.75f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 134);
+            this.regCodeTextBox.Font = new System.Drawing.Font(LicenseStrings.Get(1494), 9.75f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 134);
             this.regCodeTextBox.ForeColor = System.Drawing.Color.Black;
             this.regCodeTextBox.Location = new System.Drawing.Point(60, 220);
-            this.regCodeTextBox.Name = uEXhFVE1bW3vv400uW.tFNy326SqPTsx4Z8Ti.ptp9D3LRjB(158);
+            this.regCodeTextBox.Name = LicenseStrings.Get(158);
             this.regCodeTextBox.Size = new System.Drawing.Size(288, 22);
             this.regCodeTextBox.TabIndex = 8;
             this.headerLabel.AutoSize = true;
-            this.headerLabel.Font = new System.Drawing.Font(uEXhFVE1bW3vv400uW.tFNy326SqPTsx4Z8Ti.ptp9D3LRjB(404), 10.5f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 134);
+            this.headerLabel.Font = new System.Drawing.Font(LicenseStrings.Get(404), 10.5f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 134);
             this.headerLabel.ForeColor = System.Drawing.Color.FromArgb(255, 128, 0);
             this.headerLabel.Location = new System.Drawing.Point(21, 17);
-            this.headerLabel.Name = uEXhFVE1bW3vv400uW.tFNy326SqPTsx4Z8Ti.ptp9D3LRjB(1502);
+            this.headerLabel.Name = LicenseStrings.Get(1502);
             this.headerLabel.Padding = new System.Windows.Forms.Padding(3);
             this.headerLabel.Size = new System.Drawing.Size(337, 26);
             this.headerLabel.TabIndex = 9;
-            this.headerLabel.Text = uEXhFVE1bW3vv400uW.tFNy326SqPTsx4Z8Ti.ptp9D3LRjB(1518);
+            this.headerLabel.Text = LicenseStrings.Get(1518);
             this.headerLabel.Margin = new System.Windows.Forms.Padding(3);
             this.registerButton.Cursor = System.Windows.Forms.Cursors.Hand;
             this.registerButton.Location = new System.Drawing.Point(60, 255);
-            this.registerButton.Name = uEXhFVE1bW3vv400uW.tFNy326SqPTsx4Z8Ti.ptp9D3LRjB(266);
+            this.registerButton.Name = LicenseStrings.Get(266);
             this.registerButton.Size = new System.Drawing.Size(89, 32);
             this.registerButton.TabIndex = 4;
-            this.registerButton.Text = uEXhFVE1bW3vv400uW.tFNy326SqPTsx4Z8Ti.ptp9D3LRjB(1568);
+            this.registerButton.Text = LicenseStrings.Get(1568);
             this.registerButton.UseVisualStyleBackColor = true;
             this.registerButton.Click += new System.EventHandler(registerButton_Click);
             this.noteLabel.AutoSize = true;
             this.noteLabel.Location = new System.Drawing.Point(183, 82);
-            this.noteLabel.Name = uEXhFVE1bW3vv400uW.tFNy326SqPTsx4Z8Ti.ptp9D3LRjB(1340);
+            this.noteLabel.Name = LicenseStrings.Get(1340);
             this.noteLabel.Size = new System.Drawing.Size(77, 12);
             this.noteLabel.TabIndex = 14;
-            this.noteLabel.Text = uEXhFVE1bW3vv400uW.tFNy326SqPTsx4Z8Ti.ptp9D3LRjB(1356);
+            this.noteLabel.Text = LicenseStrings.Get(1356);
             this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 12f);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(397, 311);
@@ -209,10 +209,10 @@ namespace RennoNo.Forms
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = uEXhFVE1bW3vv400uW.tFNy326SqPTsx4Z8Ti.ptp9D3LRjB(1806);
+            this.Name = LicenseStrings.Get(1806);
             this.ShowIcon = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            this.Text = uEXhFVE1bW3vv400uW.tFNy326SqPTsx4Z8Ti.ptp9D3LRjB(1824);
+            this.Text = LicenseStrings.Get(1824);
             this.licenseGroupBox.ResumeLayout(false);
             this.licenseGroupBox.PerformLayout();
             this.ResumeLayout(false);

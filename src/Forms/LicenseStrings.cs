@@ -1,13 +1,13 @@
 using System;
 
-namespace uEXhFVE1bW3vv400uW
+namespace RennoNo.Forms
 {
     /// <summary>
     /// 注册窗体（Forms/License）的字符串表：License.cs 用到的每个偏移对应的字符串
     /// </summary>
-    internal class tFNy326SqPTsx4Z8Ti
+    internal class LicenseStrings
     {
-        internal static string ptp9D3LRjB(int offset)
+        internal static string Get(int offset)
         {
             switch (offset)
             {
@@ -16,9 +16,9 @@ namespace uEXhFVE1bW3vv400uW
                 case 874: return "yyyy-MM-dd";
                 case 1250: return "FRcode";
                 case 980: return "立即购买";
-                case 994: return "http://" + RennoNo.SConfig.MainDomain + "/buy.aspx?softid=";
-                case 1094: return "http://" + RennoNo.SConfig.MainDomain + "/renew.aspx?softid=";
-                case 1268: return "http://" + RennoNo.SConfig.MainDomain + "/help.aspx?softid=";
+                case 994: return "http://" + SConfig.MainDomain + "/buy.aspx?softid=";
+                case 1094: return "http://" + SConfig.MainDomain + "/renew.aspx?softid=";
+                case 1268: return "http://" + SConfig.MainDomain + "/help.aspx?softid=";
                 case 1198: return "注册成功！授权到期日期：";
                 case 1222: return "注册失败，请检查注册码是否正确！";
                 case 404: return "微软雅黑";
