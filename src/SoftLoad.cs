@@ -8,13 +8,11 @@ using System.Linq;
 using RennoNo.Forms;
 using RennoNo.Method;
 using Newtonsoft.Json.Linq;
-using System.Runtime.CompilerServices;
 
 namespace RennoNo
 {
     public class SoftLoad
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void LoadServerInfo(string Ide, int ContactTimeout, string ProductVersion, string Promotion, string AppPath, string AppName)
         {
             string pathLocal;
@@ -125,7 +123,6 @@ namespace RennoNo
             Environment.Exit(0);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void AppUpdate(Icon appIco, string ProductVersion, string ConfigIniPath, string Section)
         {
             string str, FromTime, savedVersion;

@@ -23,10 +23,8 @@ namespace RennoNo.Forms
             this.TopMost = true;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         static License()
         {
-            T0klF8TxOY3Hb9wXfs.OVQEIUbGdg5HtbWZCl.HO7mknJzPAu3h();
             License.commonDataPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
         }
 
@@ -37,7 +35,6 @@ namespace RennoNo.Forms
         private string urlArgument;
         //! --------------------------------END---------------------------
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void buyButton_Click(object sender, EventArgs e)
         {
             bool flag = buyButton.Text == LicenseStrings.Get(980);
@@ -51,7 +48,6 @@ namespace RennoNo.Forms
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void registerButton_Click(object sender, EventArgs e)
         {
             SocketOtion socketOtion = new SocketOtion(AppStatic.ServerIp, AppStatic.ServerPort, timeoutSeconds * 1000);
@@ -80,14 +76,12 @@ namespace RennoNo.Forms
             Close();
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void linkLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             Process.Start(LicenseStrings.Get(1268) + this.urlArgument);
         }
 
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
             if (disposing && this.components != null)
@@ -97,7 +91,6 @@ namespace RennoNo.Forms
             base.Dispose(disposing);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {
             this.licenseGroupBox = new System.Windows.Forms.GroupBox();
