@@ -37,8 +37,7 @@ namespace RennoNo.Forms
 
         private void buyButton_Click(object sender, EventArgs e)
         {
-            bool flag = buyButton.Text == LicenseStrings.Get(980);
-            if (flag)
+            if (buyButton.Text == LicenseStrings.Get(980))
             {
                 Process.Start(LicenseStrings.Get(994) + this.urlArgument);
             }
@@ -65,7 +64,7 @@ namespace RennoNo.Forms
             else
             {
                 DateTime dateTime = DateTime.Parse(LicenseCooperaUser.JsonObj[LicenseStrings.Get(38)].ToString());
-                string a2 = LicenseCooperaUser.JsonObj[LicenseStrings.Get(614)].ToString();
+                string licenseName = LicenseCooperaUser.JsonObj[LicenseStrings.Get(614)].ToString();
                 AppStatic.RegCode = regCodeTextBox.Text;
                 Messagem.Asterisk(LicenseStrings.Get(1198) + dateTime.ToString(LicenseStrings.Get(874)));
             }
