@@ -112,7 +112,6 @@ namespace RennoNo.Control
 
         public void RefreshControl()
         {
-            bool flag;
             if (PageIndex > 1)
             {
                 buttonFirst.Enabled = true;
@@ -124,43 +123,26 @@ namespace RennoNo.Control
                 buttonPrevious.Enabled = false;
             }
             textBoxPage.Text = PageIndex.ToString();
-            labelInfo.Text = "\x7b2c " + PageIndex + " 页 共 " + PageCount + " 页 " + RecordCount +
+            labelInfo.Text = "第 " + PageIndex + " 页 共 " + PageCount + " 页 " + RecordCount +
                              " 记录";
             if (PageIndex < PageCount)
             {
-                flag = true;
+                buttonLast.Enabled = true;
+                buttonNext.Enabled = true;
             }
             else
-            {
-                flag = false;
-            }
-            if (!flag)
             {
                 buttonLast.Enabled = false;
                 buttonNext.Enabled = false;
-            }
-            else
-            {
-                buttonLast.Enabled = true;
-                buttonNext.Enabled = true;
             }
         }
 
         private void buttonGo_Click(object sender, EventArgs e)
         {
-            bool flag;
             int i;
-            if (int.TryParse(textBoxPage.Text, out i) && i > 0)
+            if (int.TryParse(textBoxPage.Text, out i) && i > 0 && i <= PageCount)
             {
-                flag = i > PageCount;
-            }
-            else
-            {
-                flag = true;
-            }
-            if (!flag)
-            {
-                PageIndex = int.Parse(textBoxPage.Text);
+                PageIndex = i;
             }
             RefreshControl();
         }
@@ -171,16 +153,7 @@ namespace RennoNo.Control
 
         protected override void Dispose(bool disposing)
         {
-            bool flag;
             if (disposing && components != null)
-            {
-                flag = true;
-            }
-            else
-            {
-                flag = false;
-            }
-            if (flag)
             {
                 components.Dispose();
             }
@@ -202,7 +175,7 @@ namespace RennoNo.Control
             buttonGo.Name = "buttonGo";
             buttonGo.Size = new Size(25, 23);
             buttonGo.TabIndex = 19;
-            buttonGo.Text = "\x786e\x5b9a";
+            buttonGo.Text = "确定";
             buttonGo.UseVisualStyleBackColor = true;
             buttonGo.Click += buttonGo_Click;
             textBoxPage.ForeColor = Color.Navy;
@@ -218,7 +191,7 @@ namespace RennoNo.Control
             buttonLast.Name = "buttonLast";
             buttonLast.Size = new Size(66, 23);
             buttonLast.TabIndex = 17;
-            buttonLast.Text = "\x672b\x9875";
+            buttonLast.Text = "末页";
             buttonLast.UseVisualStyleBackColor = true;
             buttonLast.Click += buttonLast_Click;
             buttonNext.Cursor = Cursors.Hand;
@@ -227,7 +200,7 @@ namespace RennoNo.Control
             buttonNext.Name = "buttonNext";
             buttonNext.Size = new Size(66, 23);
             buttonNext.TabIndex = 16;
-            buttonNext.Text = "\x4e0b\x9875";
+            buttonNext.Text = "下页";
             buttonNext.UseVisualStyleBackColor = true;
             buttonNext.Click += buttonNext_Click;
             buttonPrevious.Cursor = Cursors.Hand;
@@ -236,7 +209,7 @@ namespace RennoNo.Control
             buttonPrevious.Name = "buttonPrevious";
             buttonPrevious.Size = new Size(66, 23);
             buttonPrevious.TabIndex = 15;
-            buttonPrevious.Text = "\x4e0a\x9875";
+            buttonPrevious.Text = "上页";
             buttonPrevious.UseVisualStyleBackColor = true;
             buttonPrevious.Click += buttonPrevious_Click;
             buttonFirst.Cursor = Cursors.Hand;
@@ -245,7 +218,7 @@ namespace RennoNo.Control
             buttonFirst.Name = "buttonFirst";
             buttonFirst.Size = new Size(66, 23);
             buttonFirst.TabIndex = 14;
-            buttonFirst.Text = "\x9996\x9875";
+            buttonFirst.Text = "首页";
             buttonFirst.UseVisualStyleBackColor = true;
             buttonFirst.Click += buttonFirst_Click;
             labelInfo = new Label();
@@ -255,7 +228,7 @@ namespace RennoNo.Control
             labelInfo.Name = "labelInfo";
             labelInfo.Size = new Size(119, 12);
             labelInfo.TabIndex = 20;
-            labelInfo.Text = "\x7b2c 1 页 共 1 页 1 记录";
+            labelInfo.Text = "第 1 页 共 1 页 1 记录";
             AutoScaleDimensions = new SizeF(6f, 12f);
             AutoScaleMode = AutoScaleMode.Font;
             Controls.Add(labelInfo);
