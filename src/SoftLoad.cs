@@ -15,18 +15,17 @@ namespace RennoNo
     {
         public static void LoadServerInfo(string Ide, int ContactTimeout, string ProductVersion, string Promotion, string AppPath, string AppName)
         {
-            string pathLocal;
-            string path;
+            string commonDataPath;
+            string localDataPath;
             Guid sid;
             string iniPath;
             IniHelper ini;
-            string data;
-            string readDate;
+            string iniSoftId;
+            string localSoftId;
             StringBuilder content;
-            string data1;
+            string localIdPath;
             SocketOtion SoftSocket;
             string jsonSendMessage;
-            string productVersion;
             string osInfo;
             string systemInfo;
             SocketOtion LicenseCUser;
@@ -38,38 +37,38 @@ namespace RennoNo
             AppStatic.Ide = Ide;
             AppStatic.AppPath = AppPath;
             AppStatic.AppName = AppName;
-            pathLocal = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
-            path = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
-            iniPath = pathLocal + @"\" + Ide + @"\" + Ide + ".ini";
-            data1 = path + @"\" + Ide + @"\" + Ide + ".ini";
+            commonDataPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
+            localDataPath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+            iniPath = commonDataPath + @"\" + Ide + @"\" + Ide + ".ini";
+            localIdPath = localDataPath + @"\" + Ide + @"\" + Ide + ".ini";
             sid = Guid.NewGuid();
 
-            if (File.Exists(iniPath) && File.Exists(data1))
+            if (File.Exists(iniPath) && File.Exists(localIdPath))
             {
                 ini = new IniHelper(iniPath, "");
-                data = Privacy.DESDecrypt(ini.GetValue(Ide, "SoftID"), SConfig.SoftIdKey);
-                readDate = Privacy.DESDecrypt(File.ReadAllText(data1), SConfig.SoftIdKey);
-                if (data == readDate && !string.IsNullOrEmpty(readDate))
+                iniSoftId = Privacy.DESDecrypt(ini.GetValue(Ide, "SoftID"), SConfig.SoftIdKey);
+                localSoftId = Privacy.DESDecrypt(File.ReadAllText(localIdPath), SConfig.SoftIdKey);
+                if (iniSoftId == localSoftId && !string.IsNullOrEmpty(localSoftId))
                 {
-                    AppStatic.SoftId = data;
+                    AppStatic.SoftId = iniSoftId;
                     AppStatic.RegCode = ini.GetValue(Ide, "FRcode");
                 }
             }
             else if (File.Exists(iniPath))
             {
-                Directory.CreateDirectory(path + @"\" + Ide);
+                Directory.CreateDirectory(localDataPath + @"\" + Ide);
                 ini = new IniHelper(iniPath, "");
-                File.WriteAllText(data1, ini.GetValue(Ide, "SoftID"));
+                File.WriteAllText(localIdPath, ini.GetValue(Ide, "SoftID"));
                 AppStatic.SoftId = Privacy.DESDecrypt(ini.GetValue(Ide, "SoftID"), SConfig.SoftIdKey);
             }
-            else if (!File.Exists(data1))
+            else if (!File.Exists(localIdPath))
             {
                 content = new StringBuilder();
                 content.Append("[" + Ide + "]\r\n");
                 content.Append("SoftID=" + Privacy.DESEncrypt(sid.ToString(), SConfig.SoftIdKey));
-                Directory.CreateDirectory(pathLocal + @"\" + Ide);
-                Directory.CreateDirectory(path + @"\" + Ide);
-                File.WriteAllText(data1, Privacy.DESEncrypt(sid.ToString(), SConfig.SoftIdKey));
+                Directory.CreateDirectory(commonDataPath + @"\" + Ide);
+                Directory.CreateDirectory(localDataPath + @"\" + Ide);
+                File.WriteAllText(localIdPath, Privacy.DESEncrypt(sid.ToString(), SConfig.SoftIdKey));
                 File.WriteAllText(iniPath, content.ToString());
                 AppStatic.SoftId = sid.ToString();
             }
@@ -82,12 +81,11 @@ namespace RennoNo
                 SoftSocket = new SocketOtion(AppStatic.ServerIp, AppStatic.ServerPort, ContactTimeout * 1000);
             }
 
-            productVersion = ProductVersion;
             systemInfo = ClientPcInfo.GetCPUName();
             systemInfo = systemInfo + "\r\n内存大小:" + ClientPcInfo.GetPhysicalMemory() + "M";
             systemInfo = systemInfo + "\r\n主板型号:" + ClientPcInfo.GetBoardType();
             osInfo = ClientPcInfo.GetSystemInfo();
-            jsonSendMessage3 = SoftInfo.GenSendJsonStr(AppStatic.SoftId, Ide, Promotion, productVersion, osInfo, systemInfo);
+            jsonSendMessage3 = SoftInfo.GenSendJsonStr(AppStatic.SoftId, Ide, Promotion, ProductVersion, osInfo, systemInfo);
             SoftSocket.SendData(jsonSendMessage3);
             if (SoftSocket.SendState == 1)
             {
@@ -125,13 +123,12 @@ namespace RennoNo
 
         public static void AppUpdate(Icon appIco, string ProductVersion, string ConfigIniPath, string Section)
         {
-            string str, FromTime, savedVersion;
+            string str, savedVersion;
             int status;
 
             IniHelper ini = new IniHelper(ConfigIniPath, "");
-            FromTime = ProductVersion;
             savedVersion = ini.GetValue(Section, "Version");
-            status = Function.CheckVersion(SoftInfo.JsonObj["Version"].ToString(), FromTime);
+            status = Function.CheckVersion(SoftInfo.JsonObj["Version"].ToString(), ProductVersion);
             if (status == 1)
             {
                 ForceUpdateTip forceUpdateTip = new ForceUpdateTip(appIco, "更新程序" + AppStatic.AppName + "发现新版本程序.");
