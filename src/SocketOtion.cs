@@ -35,9 +35,7 @@ namespace RennoNo
         {
             try
             {
-
-                Byte[] data = new Byte[1024];
-                data = Encoding.Default.GetBytes(jsonstr);
+                Byte[] data = Encoding.Default.GetBytes(jsonstr);
                 mSocket.BeginSend(data, 0, data.Length, 0, null, null);
                 this.SendState = 1;
             }
@@ -63,19 +61,17 @@ namespace RennoNo
         {
             try
             {
-                StateObject state = new StateObject();
-                state.workSocket = mSocket;
-                byte[] buffer = new byte[1024];
+                byte[] buffer = new byte[StateObject.BUFFER_SIZE];
                 System.IO.MemoryStream received = new System.IO.MemoryStream();
                 while (true)
                 {
                     //应答可能分几次到达，读到能解析为完整JSON或对方关闭连接为止
                     int count = mSocket.Receive(buffer);
                     received.Write(buffer, 0, count);
-                    string strre = System.Text.Encoding.Default.GetString(received.ToArray());
+                    string reply = Encoding.Default.GetString(received.ToArray());
                     try
                     {
-                        return JObject.Parse(strre);
+                        return JObject.Parse(reply);
                     }
                     catch (Newtonsoft.Json.JsonReaderException)
                     {

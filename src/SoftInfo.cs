@@ -20,8 +20,7 @@ namespace RennoNo
         /// <returns></returns>
         public static string GenSendJsonStr(string SoftId, string Ide, string Promotion, string Version, string System, string HardWare) {
             string SendJsonStr = "{\"soft\":\"" + SoftId + "\",\"promotion\":\"" + Promotion + "\",\"ide\":\"" + Ide + "\",\"version\":\"" + Version + "\",\"system\":\"" + System + "\",\"hardware\":\"" + HardWare + "\"}";
-            string str = SendJsonStr;
-            return str;
+            return SendJsonStr;
         }
 
         /// <summary>
