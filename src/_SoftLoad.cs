@@ -29,7 +29,7 @@ namespace RennoNo
 
         public int ServerPort
         {
-            get { return 8585; }
+            get { return AppStatic.ServerPort; }
         }
 
         private bool _IsLoadComplete;
