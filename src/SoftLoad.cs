@@ -29,10 +29,10 @@ namespace RennoNo
             string osInfo;
             string systemInfo;
             SocketOtion LicenseCUser;
-            string jsonSendMessage3;
+            string softSendMessage;
             bool socketState;
             SocketOtion SysSocket;
-            string sendString2;
+            string sysSendMessage;
 
             AppStatic.Ide = Ide;
             AppStatic.AppPath = AppPath;
@@ -85,8 +85,8 @@ namespace RennoNo
             systemInfo = systemInfo + "\r\n内存大小:" + ClientPcInfo.GetPhysicalMemory() + "M";
             systemInfo = systemInfo + "\r\n主板型号:" + ClientPcInfo.GetBoardType();
             osInfo = ClientPcInfo.GetSystemInfo();
-            jsonSendMessage3 = SoftInfo.GenSendJsonStr(AppStatic.SoftId, Ide, Promotion, ProductVersion, osInfo, systemInfo);
-            SoftSocket.SendData(jsonSendMessage3);
+            softSendMessage = SoftInfo.GenSendJsonStr(AppStatic.SoftId, Ide, Promotion, ProductVersion, osInfo, systemInfo);
+            SoftSocket.SendData(softSendMessage);
             if (SoftSocket.SendState == 1)
             {
                 SoftInfo.JsonObj = SoftSocket.ReceiveData();
@@ -101,8 +101,8 @@ namespace RennoNo
             }
 
             SysSocket = new SocketOtion(AppStatic.ServerIp, AppStatic.ServerPort, ContactTimeout * 1000);
-            sendString2 = SysInfo.GenSendJsonStr("SysVersion");
-            SysSocket.SendData(sendString2);
+            sysSendMessage = SysInfo.GenSendJsonStr("SysVersion");
+            SysSocket.SendData(sysSendMessage);
             if (SysSocket.SendState == 1)
             {
                 SysInfo.JsonObj = SysSocket.ReceiveData();
